@@ -73,6 +73,10 @@ public class PauseMenu : MonoBehaviour
             PanelObj.SetActive(true);
             Time.timeScale = 0;
         }
+        if (Input.GetKeyDown(KeyCode.L))
+        {
+            LockCursor();
+        }
     }
 
     private bool _isCursorLocked;

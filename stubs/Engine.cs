@@ -98,6 +98,7 @@ namespace UnityEngine
     public enum KeyCode
     {
         Delete,
+        L,
         P
     }
 

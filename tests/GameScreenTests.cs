@@ -73,6 +73,21 @@ public class GameScreenTests : GameTest
         Assert.Equal("Score: 120", lockText.text);
     }
 
+    [Fact]
+    public void LKeyTogglesTheCursorLock()
+    {
+        Load(1);
+        Host.Press(KeyCode.L);
+        Host.Frame();
+        Assert.Equal(CursorLockMode.Locked, Cursor.lockState);
+        Assert.False(Cursor.visible);
+        Assert.Equal("Press L Unlock Mouse Cursor", Find<PauseMenu>().LockText.text);
+        Host.Press(KeyCode.L);
+        Host.Frame();
+        Assert.Equal(CursorLockMode.None, Cursor.lockState);
+        Assert.True(Cursor.visible);
+    }
+
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
