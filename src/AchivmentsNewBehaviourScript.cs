@@ -7,10 +7,14 @@ using UnityEngine;
 public class AchivmentsNewBehaviourScript : MonoBehaviour {
 
    /// <summary>
-   /// Last milestone unlocked, shared by score and coin checks; it only stops the same milestone
-   /// firing on consecutive frames.
+   /// Last score milestone unlocked; it only stops the same milestone firing on consecutive frames.
    /// </summary>
    private int _scoreCount;
+
+   /// <summary>
+   /// Last coin milestone unlocked, the same guard for the coin checks.
+   /// </summary>
+   private int _goldCount;
 
     private void Start()
     {
@@ -102,8 +106,6 @@ public class AchivmentsNewBehaviourScript : MonoBehaviour {
             _scoreCount = 3500;
             Debug.Log("Sniper");
         }
-        // There is no 4000 score milestone, so 4000 here only ever comes from the coin check
-        // below.
         if (Scores.MyScore == 5000 && _scoreCount != 5000)
         {
             Idnet.I.UnlockAchievement(new Idnet.AchievementUnlocker("Defender of Tower",
@@ -113,29 +115,25 @@ public class AchivmentsNewBehaviourScript : MonoBehaviour {
         }
 
 
-        // Coin checks write to the same _scoreCount as score checks, so a score of 2000 followed
-        // by 2000 coins unlocks only the first of the two.
-        if (Scores.MyGold == 4000 && _scoreCount != 4000)
+        if (Scores.MyGold == 4000 && _goldCount != 4000)
         {
             Idnet.I.UnlockAchievement(new Idnet.AchievementUnlocker("Earn 4000 coins",
                 "ACHIEVEMENT_KEY_COINS_4000"), null);
-            _scoreCount = 4000;
+            _goldCount = 4000;
             Debug.Log("Sniper");
         }
-        // Runs after the 4000 coin check in the same frame, so the order of these blocks decides
-        // which value _scoreCount holds.
-        if (Scores.MyGold == 2000 && _scoreCount != 2000)
+        if (Scores.MyGold == 2000 && _goldCount != 2000)
         {
             Idnet.I.UnlockAchievement(new Idnet.AchievementUnlocker("Earn 2000 coins",
                 "ACHIEVEMENT_KEY_COINS_2000"), null);
-            _scoreCount = 2000;
+            _goldCount = 2000;
             Debug.Log("Sniper");
         }
-        if (Scores.MyGold == 6000 && _scoreCount != 6000)
+        if (Scores.MyGold == 6000 && _goldCount != 6000)
         {
             Idnet.I.UnlockAchievement(new Idnet.AchievementUnlocker("Earn 6000 coins",
                 "ACHIEVEMENT_KEY_COINS_6000"), null);
-            _scoreCount = 6000;
+            _goldCount = 6000;
             Debug.Log("Sniper");
         }
     }

@@ -5,16 +5,22 @@ using Xunit;
 public class GameScreenTests : GameTest
 {
     [Fact]
-    public void MilestonesUnlockAchievementsForTheSignedInPlayer()
+    public void MilestonesUnlockForTheSignedInPlayerScoreAndGoldGuardedApart()
     {
         SignIn("ann");
         Load(1);
+        Scores.MyScore = 2000;
+        Host.Frame();
+        Scores.MyGold = 2000;
+        Host.Frame();
+        Assert.Equal(new[] { "ACHIEVEMENT_KEY_SHOOTER", "ACHIEVEMENT_KEY_COINS_2000" }, Playtomic.Achievements.Unlocks["pid-ann"]);
+        Playtomic.Achievements.Unlocks.Clear();
         Scores.MyScore = 50;
+        Scores.MyGold = 4000;
         Host.Frame();
-        Scores.MyGold = 6000;
         Host.Frame();
-        Assert.Equal(new[] { "ACHIEVEMENT_KEY_FIRST_BLOOD", "ACHIEVEMENT_KEY_COINS_6000" },
-            Playtomic.Achievements.Unlocks["pid-ann"]);
+        Host.Frame();
+        Assert.Equal(new[] { "ACHIEVEMENT_KEY_FIRST_BLOOD", "ACHIEVEMENT_KEY_COINS_4000" }, Playtomic.Achievements.Unlocks["pid-ann"]);
     }
 
     [Fact]
