@@ -97,14 +97,7 @@ public static class Program
             {
                 continue;
             }
-            try
-            {
-                handler.Invoke(behaviour, null);
-            }
-            catch (TargetInvocationException e)
-            {
-                Debug.Log(e.InnerException);
-            }
+            Host.Call(behaviour, method);
             return;
         }
         Console.WriteLine("Not understood: no button calls " + method);

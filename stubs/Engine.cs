@@ -197,7 +197,7 @@ namespace UnityEngine
 
         // Calls a script's message method, private ones too, if it has one; an exception it throws
         // is logged.
-        internal static void Call(Component component, string method)
+        public static void Call(Component component, string method)
         {
             var message = component.GetType().GetMethod(method,
                 BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
