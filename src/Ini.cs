@@ -77,10 +77,10 @@ public class Ini : MonoBehaviour
     public void MoreGamesButton() {
 		// On sponsored sites the button does nothing.
 		if (Idnet.I.IsSponsor) { return; }
-		Application.OpenURL("http://www.y8.com/?utm_source=" + ResolvePageAddress() + "&utm_medium=g_iglogo&utm_campaign=defender_of_tower_attack_of_war_machines");
+		Application.OpenURL("http://www.y8.com/?utm_source=" + ResolvePageHost() + "&utm_medium=g_iglogo&utm_campaign=defender_of_tower_attack_of_war_machines");
     }
 
-    public string ResolvePageAddress()
+    public string ResolvePageHost()
     {
         // Throws UriFormatException when absoluteURL is empty or not absolute, for example outside
         // a browser build.

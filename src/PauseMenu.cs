@@ -46,10 +46,10 @@ public class PauseMenu : MonoBehaviour
 
     public void MoreGamesButton() {
 		if (Idnet.I.IsSponsor) { return; }
-		Application.OpenURL("http://www.y8.com/?utm_source=" + ResolvePageAddress() + "&utm_medium=g_iglogo&utm_campaign=defender_of_tower_attack_of_war_machines");
+		Application.OpenURL("http://www.y8.com/?utm_source=" + ResolvePageHost() + "&utm_medium=g_iglogo&utm_campaign=defender_of_tower_attack_of_war_machines");
     }
 
-    public string ResolvePageAddress()
+    public string ResolvePageHost()
     {
         var uri = new Uri(Application.absoluteURL);
         return uri.Host;
