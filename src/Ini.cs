@@ -40,7 +40,7 @@ public class Ini : MonoBehaviour
             else if (Idnet.User.LoggedIn())
             {
                 Debug.Log("Auto login success. Nickname " + Idnet.User.Current.Nickname);
-                Txt.text = "Welcome,\n " + (Idnet.User.Current.Nickname);
+                Txt.text = "Welcome,\n " + Idnet.User.Current.Nickname;
             }
         });
         // Pro is shown only when the protection check returns no error and the site is
